@@ -8,8 +8,7 @@ namespace Tests
 {
     public class ResourceManagementTests : IDisposable
     {
-        private readonly StringWriter log = new StringWriter();
-        private readonly TextWriter oldOut = Console.Out;
+        private readonly LogCapture log;
         private readonly ContentManager content;
 
         public ResourceManagementTests()
@@ -20,12 +19,12 @@ namespace Tests
             TestFiles.WriteSoundEffect(Path.Combine(root, "Sfx", "boom.xnb"));
             File.WriteAllText(Path.Combine(root, "Sfx", "broken.xnb"), "not an xnb");
             content = new ContentManager(null, root);
-            Console.SetOut(log);
+            log = new LogCapture();
         }
 
         public void Dispose()
         {
-            Console.SetOut(oldOut);
+            log.Dispose();
             TexturesManager.Destroy();
             SoundFXManager.Destroy();
         }
@@ -41,13 +40,13 @@ namespace Tests
             Assert.Equal(2, TexturesManager.Instance[hero].Width);
             Assert.Null(TexturesManager.Instance["missing"]);
             Assert.False(TexturesManager.Instance.TextureAvailable(null));
-            Assert.Contains("broken.xnb", log.ToString());
-            Assert.Contains("boom.xnb", log.ToString());
+            Assert.Contains("broken.xnb", log.Text);
+            Assert.Contains("boom.xnb", log.Text);
 
             TextureFilename name = new TextureFilename(hero);
             name.Filename = "Sprites/missing";
             Assert.Equal(hero, name.Filename);
-            Assert.Contains("Trying to set an invalid texture name: Sprites/missing", log.ToString());
+            Assert.Contains("Trying to set an invalid texture name: Sprites/missing", log.Text);
             name.Filename = "";
             Assert.Equal("", name.Filename);
             Assert.Equal("", ((TextureFilename)"nothing").Filename);
@@ -64,12 +63,12 @@ namespace Tests
             Assert.Same(SoundFXManager.Instance["Sfx/boom"], SoundFXManager.Instance["Sfx\\boom"]);
             Assert.True(SoundFXManager.Instance.SoundAvailable("Sfx\\boom"));
             Assert.False(SoundFXManager.Instance.SoundAvailable(null));
-            Assert.Contains("broken.xnb", log.ToString());
+            Assert.Contains("broken.xnb", log.Text);
 
             SoundFXFilename name = new SoundFXFilename("Sfx\\boom");
             name.Filename = "Sfx/none";
             Assert.Equal("Sfx\\boom", name.Filename);
-            Assert.Contains("Sfx/none", log.ToString());
+            Assert.Contains("Sfx/none", log.Text);
             name.Filename = "";
             Assert.Equal("", (string)name);
         }

@@ -7,6 +7,27 @@ using System.Text;
 namespace Tests
 {
     /// <summary>
+    /// Collects what the game logs (to the standard output) while it is alive.
+    /// </summary>
+    public class LogCapture : IDisposable
+    {
+        private readonly StringWriter log = new StringWriter();
+        private readonly TextWriter oldOut = Console.Out;
+
+        public LogCapture()
+        {
+            Console.SetOut(log);
+        }
+
+        public string Text { get { return log.ToString(); } }
+
+        public void Dispose()
+        {
+            Console.SetOut(oldOut);
+        }
+    }
+
+    /// <summary>
     /// Makes temporary folders and writes the uncompressed XNB files the tests load.
     /// </summary>
     public static class TestFiles

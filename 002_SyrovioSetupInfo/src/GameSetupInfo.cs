@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
 
@@ -647,6 +646,7 @@ namespace SyrovioSetupInfo
         {
             if (instance != null)
             {
+                MediaPlayer.MediaStateChanged -= instance.OnMediaStateChanged;
                 instance.UnloadResources();
             }
 
