@@ -28,8 +28,8 @@ namespace Shared.LiveParamsEditor
                 // TextChanged handlers, which write into the curve.
                 curve = value;
                 curveViewControl1.Curve = value;
-                // With a null curve every input stays disabled, and the handlers below dereference
-                // the curve without checking it.
+                // With a null curve every input stays disabled, and the text-box handlers below
+                // write nothing back.
                 EnableControls(value != null);
 
                 FillPointsList();
@@ -173,6 +173,9 @@ namespace Shared.LiveParamsEditor
 
         private void textBoxMinX_TextChanged(object sender, EventArgs e)
         {
+            if (curve == null)
+                return;
+
             float result;
             string s = textBoxMinX.Text;
             // Text that does not parse, such as an empty box or a lone "-" while typing, sets the
@@ -189,6 +192,9 @@ namespace Shared.LiveParamsEditor
 
         private void textBoxMaxX_TextChanged(object sender, EventArgs e)
         {
+            if (curve == null)
+                return;
+
             float result;
             string s = textBoxMaxX.Text;
             if (!float.TryParse(s, out result))
@@ -203,6 +209,9 @@ namespace Shared.LiveParamsEditor
 
         private void textBoxMinY_TextChanged(object sender, EventArgs e)
         {
+            if (curve == null)
+                return;
+
             float result;
             string s = textBoxMinY.Text;
             if (!float.TryParse(s, out result))
@@ -217,6 +226,9 @@ namespace Shared.LiveParamsEditor
 
         private void textBoxMaxY_TextChanged(object sender, EventArgs e)
         {
+            if (curve == null)
+                return;
+
             float result;
             string s = textBoxMaxY.Text;
             if (!float.TryParse(s, out result))

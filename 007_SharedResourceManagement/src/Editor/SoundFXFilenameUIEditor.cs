@@ -25,7 +25,7 @@ namespace Shared.ResourceManagement.Editor
             if (filename == null)
                 return value;
 
-            if (TexturesManager.Instance == null)
+            if (SoundFXManager.Instance == null)
                 return value;
 
             if (provider != null)
