@@ -1,9 +1,7 @@
 // Stand-in for the XNA Framework 4.0 game loop (Microsoft.Xna.Framework.Game). Run calls
-// Initialize and LoadContent, then Update and Draw at a fixed step until Exit, pumping Windows
-// Forms events between frames as XNA did on Windows; there is no game window of its own.
+// Initialize and LoadContent, then Update and Draw at a fixed step until Exit, inside a Windows
+// Forms message loop so the game's forms work between frames; there is no game window of its own.
 using System;
-using System.Diagnostics;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -37,32 +35,42 @@ namespace Microsoft.Xna.Framework
             TargetElapsedTime = TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60);
         }
 
+        /// <summary>
+        /// After Initialize and LoadContent a Windows Forms message loop runs, and a timer ticking
+        /// at TargetElapsedTime calls Update and Draw with that fixed step until Exit.
+        /// </summary>
         public void Run()
         {
             Initialize();
             LoadContent();
 
             TimeSpan total = TimeSpan.Zero;
-            Stopwatch clock = Stopwatch.StartNew();
-            while (!exitRequested)
+            Timer timer = new Timer();
+            timer.Interval = Math.Max(1, (int)TargetElapsedTime.TotalMilliseconds);
+            timer.Tick += delegate(object sender, EventArgs e)
             {
-                Application.DoEvents();
-                if (exitRequested)
-                    break;
-
                 GameTime gameTime = new GameTime(total, TargetElapsedTime);
                 Update(gameTime);
                 Draw(gameTime);
                 total += TargetElapsedTime;
+                if (exitRequested)
+                    Application.ExitThread();
+            };
 
-                TimeSpan wait = total - clock.Elapsed;
-                if (wait > TimeSpan.Zero)
-                    Thread.Sleep(wait);
+            if (!exitRequested)
+            {
+                timer.Start();
+                Application.Run();
+                timer.Stop();
             }
+            timer.Dispose();
 
             UnloadContent();
         }
 
+        /// <summary>
+        /// The loop ends after the current frame.
+        /// </summary>
         public void Exit()
         {
             exitRequested = true;
