@@ -48,8 +48,10 @@ namespace Tests
             LeaderboardsManager manager = new LeaderboardsManager();
             SteamAPI.ShutDownSteamAPI();
             manager.UploadNewScore("Table", 10, Answer);
-            Assert.Equal("Steam client not running!", answers[0].errorMsg);
-            Assert.False(answers[0].succeded);
+            manager.DownloadScoresAroundUser("Table", Answer);
+            Assert.Equal(2, answers.Count);
+            Assert.All(answers, a => Assert.Equal("Steam client not running!", a.errorMsg));
+            Assert.All(answers, a => Assert.False(a.succeded));
 
             SteamAPI.InitSteamAPI();
             answers.Clear();

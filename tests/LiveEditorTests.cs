@@ -63,7 +63,7 @@ namespace Tests
             Assert.Null(manager.Form);
             manager.ShowForm();
             Assert.NotSame(form, manager.Form);
-            Assert.Equal(1, FormDriver.Find<ObjectEditView>(manager.Form, "objectEditView1").ListBoxRegisteredObjects.Items.Count);
+            Assert.Single(FormDriver.Find<ObjectEditView>(manager.Form, "objectEditView1").ListBoxRegisteredObjects.Items);
         }
 
         [Fact]

@@ -35,10 +35,10 @@ namespace Tests
         }
 
         // The property grid's editor service, which shows the editor's dialog modally.
-        public object GetService(Type serviceType) { return serviceType == typeof(IWindowsFormsEditorService) ? this : null; }
-        public DialogResult ShowDialog(Form dialog) { return dialog.ShowDialog(); }
-        public void DropDownControl(Control control) { }
-        public void CloseDropDown() { }
+        object IServiceProvider.GetService(Type serviceType) { return serviceType == typeof(IWindowsFormsEditorService) ? this : null; }
+        DialogResult IWindowsFormsEditorService.ShowDialog(Form dialog) { return dialog.ShowDialog(); }
+        void IWindowsFormsEditorService.DropDownControl(Control control) { }
+        void IWindowsFormsEditorService.CloseDropDown() { }
 
         private object Edit(object owner, string property, Action<Form> answer)
         {
