@@ -16,13 +16,8 @@ namespace Microsoft.Xna.Framework.Audio
 
     public class SoundEffect
     {
-        public string Name { get; private set; }
-        public TimeSpan Duration { get; private set; }
-
-        internal SoundEffect(string name, byte[] format, byte[] data, TimeSpan duration)
+        internal SoundEffect()
         {
-            Name = name;
-            Duration = duration;
         }
 
         public SoundEffectInstance CreateInstance()
@@ -68,7 +63,7 @@ namespace Microsoft.Xna.Framework.Audio
             AudioCategory category;
             if (!categories.TryGetValue(name, out category))
             {
-                category = new AudioCategory(name);
+                category = new AudioCategory();
                 categories.Add(name, category);
             }
             return category;
@@ -87,12 +82,10 @@ namespace Microsoft.Xna.Framework.Audio
 
     public class AudioCategory
     {
-        public string Name { get; private set; }
         public float Volume { get; private set; }
 
-        internal AudioCategory(string name)
+        internal AudioCategory()
         {
-            Name = name;
             Volume = 1;
         }
 

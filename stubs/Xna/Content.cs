@@ -114,20 +114,20 @@ namespace Microsoft.Xna.Framework.Content
 
         private static SoundEffect ReadSoundEffect(BinaryReader reader, string assetName)
         {
-            byte[] format = reader.ReadBytes(reader.ReadInt32());
-            byte[] data = reader.ReadBytes(reader.ReadInt32());
-            reader.ReadInt32();         // loop start
-            reader.ReadInt32();         // loop length
-            int durationMs = reader.ReadInt32();
-            return new SoundEffect(assetName, format, data, TimeSpan.FromMilliseconds(durationMs));
+            reader.ReadBytes(reader.ReadInt32());   // wave format
+            reader.ReadBytes(reader.ReadInt32());   // samples
+            reader.ReadInt32();                     // loop start
+            reader.ReadInt32();                     // loop length
+            reader.ReadInt32();                     // duration in milliseconds
+            return new SoundEffect();
         }
 
         private static Song ReadSong(BinaryReader reader, string assetName)
         {
-            string streamFile = reader.ReadString();
+            reader.ReadString();        // the streamed file, which nothing plays here
             Read7BitEncodedInt(reader); // reader index of the Int32 that follows
-            int durationMs = reader.ReadInt32();
-            return new Song(assetName, streamFile, TimeSpan.FromMilliseconds(durationMs));
+            reader.ReadInt32();         // duration in milliseconds
+            return new Song();
         }
 
         private static int Read7BitEncodedInt(BinaryReader reader)

@@ -14,17 +14,13 @@ namespace Microsoft.Xna.Framework.Graphics
     public enum DepthFormat
     {
         None,
-        Depth16,
-        Depth24,
         Depth24Stencil8
     }
 
     public enum PrimitiveType
     {
         TriangleList,
-        TriangleStrip,
-        LineList,
-        LineStrip
+        LineList
     }
 
     public class PresentationParameters
@@ -44,7 +40,6 @@ namespace Microsoft.Xna.Framework.Graphics
     public class BlendState
     {
         public static readonly BlendState Opaque = new BlendState();
-        public static readonly BlendState AlphaBlend = new BlendState();
         public static readonly BlendState Additive = new BlendState();
     }
 
@@ -139,13 +134,7 @@ namespace Microsoft.Xna.Framework.Graphics
 
         private static int VertexCount(PrimitiveType primitiveType, int primitiveCount)
         {
-            switch (primitiveType)
-            {
-                case PrimitiveType.TriangleList: return 3 * primitiveCount;
-                case PrimitiveType.TriangleStrip: return primitiveCount + 2;
-                case PrimitiveType.LineList: return 2 * primitiveCount;
-                default: return primitiveCount + 1;
-            }
+            return (primitiveType == PrimitiveType.TriangleList ? 3 : 2) * primitiveCount;
         }
     }
 
@@ -236,11 +225,8 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public class Effect
     {
-        public GraphicsDevice GraphicsDevice { get; private set; }
-
         public Effect(GraphicsDevice graphicsDevice)
         {
-            GraphicsDevice = graphicsDevice;
         }
     }
 

@@ -13,13 +13,8 @@ namespace Microsoft.Xna.Framework.Media
 
     public class Song
     {
-        public string Name { get; private set; }
-        public TimeSpan Duration { get; private set; }
-
-        internal Song(string name, string streamFile, TimeSpan duration)
+        internal Song()
         {
-            Name = name;
-            Duration = duration;
         }
     }
 
