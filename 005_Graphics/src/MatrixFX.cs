@@ -22,6 +22,10 @@ namespace Graphics {
         /// Row by row: node (x, y) is element y * NumNodesX + x.
         /// </summary>
         private MatrixNode[] nodes;
+        /// <summary>
+        /// Render points a node: 2 * NumPointsPerConnection + 1.
+        /// </summary>
+        private int pointsPerNode;
         private VertexPositionColorTexture[] vertices;
         private short[] indices;
         private BasicEffect effect;
@@ -74,7 +78,7 @@ namespace Graphics {
 
             // each node's render points make one strip: from the right neighbour to the node, then
             // down to the down neighbour; drawn as a list of lines between consecutive points
-            int pointsPerNode   = 2 * NumPointsPerConnection + 1;
+            pointsPerNode       = 2 * NumPointsPerConnection + 1;
             vertices            = new VertexPositionColorTexture[nodes.Length * pointsPerNode];
             indices             = new short[nodes.Length * (pointsPerNode - 1) * 2];
             int index           = 0;
@@ -123,7 +127,6 @@ namespace Graphics {
 
         //--------------------------------
         public void Render(BaseCamera camera) {
-            int pointsPerNode = 2 * NumPointsPerConnection + 1;
             for (int n = 0; n < nodes.Length; n++) {
                 nodes[n].CopyRenderPointsToVertices(vertices, n * pointsPerNode);
             }

@@ -69,8 +69,10 @@ namespace Graphics {
                 return;
             }
 
+            float radius    = Radius;
+            Color color     = CurrentColor;
             for (int i = 0; i < desc.NumSegments; i++) {
-                drawer.DrawLine(PointOnRing(Radius, i), PointOnRing(Radius, i + 1), CurrentColor);
+                drawer.DrawLine(PointOnRing(radius, i), PointOnRing(radius, i + 1), color);
             }
         }
 

@@ -20,6 +20,8 @@ namespace Syrovio
 
         private bool contentReady;
 
+        private LevelDesc level;
+
         private MatrixFX matrix;
 
         private WaveSystemManager waveSystems;
@@ -64,7 +66,7 @@ namespace Syrovio
         /// </summary>
         public override void Activate(ILoadingProgressMgr loadingProgressMgr)
         {
-            LevelDesc level = SetupInfo.Level;
+            level = SetupInfo.Level;
 
             CanvasInfo canvas = new CanvasInfo();
             canvas.Width = level.Width;
@@ -103,7 +105,7 @@ namespace Syrovio
         public override void Render(float timeElapsedInSecs)
         {
             Graphics.SetRenderTarget(finalRenderTarget);
-            Graphics.Clear(SetupInfo.Level.BackgroundColor);
+            Graphics.Clear(level.BackgroundColor);
             matrix.Render(camera);
             waveSystems.Render(timeElapsedInSecs);
             Graphics.SetRenderTarget(null);

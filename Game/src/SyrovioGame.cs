@@ -98,7 +98,8 @@ namespace Syrovio
         {
             LiveEditorInGameManager editor = LiveEditorInGameManager.Instance;
             RegisterWithLog(editor, "Player Setup", setupInfo.PlayerSetupInfo);
-            RegisterWithLog(editor, "Level " + setupInfo.Level.Name, setupInfo.Level);
+            LevelDesc level = setupInfo.Level;
+            RegisterWithLog(editor, "Level " + level.Name, level);
             EnemyDesc enemy = EnemyDescManager.Instance.GetEnemy(0);
             RegisterWithLog(editor, "Enemy " + enemy.Name, enemy);
 
