@@ -10,7 +10,7 @@ namespace Syrovio
 {
     /// <summary>
     /// The level's canvas: the matrix over the level's size and the wave systems, drawn into the
-    /// final render target and presented on the back buffer.
+    /// final render target and presented on the back buffer. It plays the in-game music.
     /// </summary>
     public class CanvasState : SyrovioBaseState
     {
@@ -82,6 +82,7 @@ namespace Syrovio
             waveSystems = new WaveSystemManager(Graphics, Content, camera);
 
             CreateFinalRenderTarget();
+            MusicSelector.Instance.PlayInGameMusic();
             active = true;
             NestedLoadingProgressMgr.ReportPercentage(loadingProgressMgr, 100);
         }
