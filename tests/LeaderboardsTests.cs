@@ -62,6 +62,7 @@ namespace Tests
             RunFrames(manager, 6);
             Assert.Equal(2, answers.Count);
             Assert.True(answers[1].succeded);
+            Assert.Equal("Table", manager.CurrentLeaderboardName);
 
             answers.Clear();
             manager.UploadNewScore("", 10, Answer);
@@ -69,6 +70,7 @@ namespace Tests
             Assert.Single(answers);
             Assert.False(answers[0].succeded);
             Assert.StartsWith("Error in command FindLeaderboard: ", answers[0].errorMsg);
+            Assert.Equal("Table", manager.CurrentLeaderboardName);
             ICollection pending = (ICollection)typeof(LeaderboardsManager)
                 .GetField("pendingCommands", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(manager);
             Assert.Empty(pending);

@@ -211,6 +211,7 @@ namespace MelvoTor
             switch( currentOperation )
             {
                 case LeaderboardOperation.FindLeaderboard:
+                    leaderboardRequested = command.tableName;
                     SteamAPI.FindLeaderboard( command.tableName );
                     break;
 
@@ -256,6 +257,7 @@ namespace MelvoTor
                 if( SteamAPI.GetFindLeaderboardSucceded() == 1 )
                 {
                     //we finished finding the leaderboard succesfully
+                    currentLeaderboardName = leaderboardRequested;
                     currentOperation = LeaderboardOperation.None;
                 }
                 else

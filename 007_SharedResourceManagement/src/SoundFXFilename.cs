@@ -56,7 +56,7 @@ namespace Shared.ResourceManagement
                 filename = file;
             }
             else
-                Log.WriteLine("Trying to set an invalid texture name: " + file);
+                Log.WriteLine("Trying to set an invalid sound name: " + file);
         }
 
         public override string ToString()
