@@ -116,6 +116,16 @@ namespace Tests
                 FormDriver.Find<Button>(form, "buttonCancel").PerformClick();
             });
             Assert.Equal(pop, sound.SoundFilename.Filename);
+
+            // Without a sound manager the list holds only the blank entry, which Play and Accept take.
+            SoundFXManager.Destroy();
+            using (SoundFXSelectionForm form = new SoundFXSelectionForm(sound.SoundFilename))
+            {
+                form.Show();
+                FormDriver.Find<Button>(form, "buttonPlay").PerformClick();
+                FormDriver.Find<Button>(form, "buttonOK").PerformClick();
+                Assert.Equal("", form.Filename.Filename);
+            }
         }
     }
 }

@@ -391,10 +391,10 @@ namespace Graphics {
             renderPoints[1] = sStart + dStart * step;
             // An 80/20 blend weighted toward the start colour. Integer division truncates, so the
             // result is at most 255 per channel.
-            renderColors[1] = new Color((rStart * 80 + r * 20) / 100, (gStart * 80 + g * 20) / 100, (gStart * 80 + g * 20) / 100);
+            renderColors[1] = new Color((rStart * 80 + r * 20) / 100, (gStart * 80 + g * 20) / 100, (bStart * 80 + b * 20) / 100);
 
             renderPoints[4] = sEnd + dEnd * step;
-            renderColors[4] = new Color((rStart * 20 + r * 80) / 100, (gStart * 20 + g * 80) / 100, (gStart * 20 + g * 80) / 100);
+            renderColors[4] = new Color((rStart * 20 + r * 80) / 100, (gStart * 20 + g * 80) / 100, (bStart * 20 + b * 80) / 100);
 
             // Bends both tangents toward each other, the same way CalcRenderPointsForNodes does.
             v   = renderPoints[1] - renderPoints[4];
@@ -408,10 +408,10 @@ namespace Graphics {
             }
 
             renderPoints[2] = renderPoints[1] + dStart * step;
-            renderColors[2] = new Color((rStart * 60 + r * 40) / 100, (gStart * 60 + g * 40) / 100, (gStart * 60 + g * 40) / 100);
+            renderColors[2] = new Color((rStart * 60 + r * 40) / 100, (gStart * 60 + g * 40) / 100, (bStart * 60 + b * 40) / 100);
 
             renderPoints[3] = renderPoints[4] + dEnd * step;
-            renderColors[3] = new Color((rStart * 40 + r * 60) / 100, (gStart * 40 + g * 60) / 100, (gStart * 40 + g * 60) / 100);
+            renderColors[3] = new Color((rStart * 40 + r * 60) / 100, (gStart * 40 + g * 60) / 100, (bStart * 40 + b * 60) / 100);
 
             // vertical nodes
             // use between 1,4 (5,8) and 2,3 (6,7)
@@ -440,10 +440,10 @@ namespace Graphics {
 
             // points between start and end + color
             renderPoints[9] = sStart + dStart * step;
-            renderColors[9] = new Color((rStart * 80 + r * 20) / 100, (gStart * 80 + g * 20) / 100, (gStart * 80 + g * 20) / 100);
+            renderColors[9] = new Color((rStart * 80 + r * 20) / 100, (gStart * 80 + g * 20) / 100, (bStart * 80 + b * 20) / 100);
 
             renderPoints[6] = sEnd + dEnd * step;
-            renderColors[6] = new Color((rStart * 20 + r * 80) / 100, (gStart * 20 + g * 80) / 100, (gStart * 20 + g * 80) / 100);
+            renderColors[6] = new Color((rStart * 20 + r * 80) / 100, (gStart * 20 + g * 80) / 100, (bStart * 20 + b * 80) / 100);
 
             v   = renderPoints[6] - renderPoints[9];
             if (v.LengthSquared() > 0.0001f) {
@@ -456,10 +456,10 @@ namespace Graphics {
             }
 
             renderPoints[8] = renderPoints[9] + dStart * step;
-            renderColors[8] = new Color((rStart * 60 + r * 40) / 100, (gStart * 60 + g * 40) / 100, (gStart * 60 + g * 40) / 100);
+            renderColors[8] = new Color((rStart * 60 + r * 40) / 100, (gStart * 60 + g * 40) / 100, (bStart * 60 + b * 40) / 100);
 
             renderPoints[7] = renderPoints[6] + dEnd * step;
-            renderColors[7] = new Color((rStart * 40 + r * 60) / 100, (gStart * 40 + g * 60) / 100, (gStart * 40 + g * 60) / 100);
+            renderColors[7] = new Color((rStart * 40 + r * 60) / 100, (gStart * 40 + g * 60) / 100, (bStart * 40 + b * 60) / 100);
         }
         //--------------------------------
         private void UpdateRenderPoints6() {

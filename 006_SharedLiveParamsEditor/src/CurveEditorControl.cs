@@ -115,7 +115,7 @@ namespace Shared.LiveParamsEditor
                 if (CurveModified != null)
                     CurveModified(this);
             }
-
+            form.Dispose();
         }
 
         private void buttonRemovePoint_Click(object sender, EventArgs e)

@@ -116,7 +116,8 @@ namespace Shared.LiveParamsEditor
                 return;
 
             Rectangle r = this.ClientRectangle;
-            pe.Graphics.FillRectangle(new SolidBrush(Color.LightGray), r);
+            using (SolidBrush background = new SolidBrush(Color.LightGray))
+                pe.Graphics.FillRectangle(background, r);
 
             Rectangle graphRect = r;
             graphRect.X += graphRect.Width / 10;
@@ -126,6 +127,11 @@ namespace Shared.LiveParamsEditor
 
             // The grid is drawn first, then the curve line, then the point markers on top.
             DrawGrid(pe, graphRect);
+
+            // Equal limits, as while a limit box is being retyped, leave no range to scale the
+            // curve by, so only the grid is drawn.
+            if (curve.MaxX == curve.MinX || curve.MaxY == curve.MinY)
+                return;
 
             DrawCurve(pe, graphRect, Color.DarkRed);
             DrawCurvePoints(pe, graphRect, Color.Purple);
@@ -210,6 +216,11 @@ namespace Shared.LiveParamsEditor
                 string s = string.Format("{0:0.##}", currYVal);
                 pe.Graphics.DrawString(s, font, darkBrush, new PointF(5, currYLine - 6));
             }
+
+            pen.Dispose();
+            darkBrush.Dispose();
+            font.Dispose();
+            gridPen.Dispose();
         }
 
         private void DrawCurve(PaintEventArgs pe, Rectangle gridRect, Color col)
@@ -247,6 +258,7 @@ namespace Shared.LiveParamsEditor
 
                 prevPt = new Point(x, screeny);
             }
+            pen.Dispose();
         }
 
         private void DrawCurvePoints(PaintEventArgs pe, Rectangle gridRect, Color col)
@@ -282,6 +294,8 @@ namespace Shared.LiveParamsEditor
                     pe.Graphics.DrawRectangle(penSelected, screenX - 2, screenY - 2, 4, 4);
                     
             }
+            penUnselected.Dispose();
+            penSelected.Dispose();
         }
 
         /// <summary>

@@ -39,7 +39,8 @@ namespace Shared.LiveParamsEditor
         /// </summary>
         public static void Destroy()
         {
-            instance.DisposeMemory();
+            if (instance != null)
+                instance.DisposeMemory();
             instance = null;
         }
         #endregion

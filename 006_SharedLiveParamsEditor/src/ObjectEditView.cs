@@ -79,10 +79,11 @@ namespace Shared.LiveParamsEditor
 
                 try
                 {
-                    StreamWriter sw = new StreamWriter(filename);
-                    XmlSerializer xmlser = new XmlSerializer(ty);
-                    xmlser.Serialize(sw, o);
-                    sw.Close();
+                    using (StreamWriter sw = new StreamWriter(filename))
+                    {
+                        XmlSerializer xmlser = new XmlSerializer(ty);
+                        xmlser.Serialize(sw, o);
+                    }
                 }
                 catch (Exception mex)
                 {

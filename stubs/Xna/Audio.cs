@@ -26,7 +26,7 @@ namespace Microsoft.Xna.Framework.Audio
         }
     }
 
-    public class SoundEffectInstance
+    public class SoundEffectInstance : IDisposable
     {
         public SoundState State { get; private set; }
 
@@ -43,6 +43,11 @@ namespace Microsoft.Xna.Framework.Audio
         public void Stop()
         {
             State = SoundState.Stopped;
+        }
+
+        // No device voice is held, so there is nothing to release.
+        public void Dispose()
+        {
         }
     }
 

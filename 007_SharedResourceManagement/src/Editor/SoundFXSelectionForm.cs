@@ -36,6 +36,7 @@ namespace Shared.ResourceManagement.Editor
 
             // Index 0 is the blank "no sound" entry, so manager names start at 1, hence i + 1.
             listBoxSounds.Items.Add("");
+            listBoxSounds.SelectedIndex = 0;
 
             if (SoundFXManager.Instance == null)
                 return;
@@ -68,6 +69,7 @@ namespace Shared.ResourceManagement.Editor
             if (effectPlaying != null)
             {
                 effectPlaying.Stop();
+                effectPlaying.Dispose();
 
                 effectPlaying = null;
             }
@@ -76,6 +78,9 @@ namespace Shared.ResourceManagement.Editor
         private void buttonPlay_Click(object sender, EventArgs e)
         {
             Stop();
+
+            if (SoundFXManager.Instance == null)
+                return;
 
             string name = listBoxSounds.Items[listBoxSounds.SelectedIndex] as string;
 

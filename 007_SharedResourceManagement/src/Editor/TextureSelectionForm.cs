@@ -96,7 +96,10 @@ namespace Shared.ResourceManagement.Editor
                 }
             }
 
+            Image previous = pictureBox1.Image;
             pictureBox1.Image = bmp;
+            if (previous != null)
+                previous.Dispose();
             
         }
 
