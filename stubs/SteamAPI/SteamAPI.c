@@ -1,5 +1,5 @@
 /*
- * Stand-in for the Steam client behind 004_MelvoTor/src/SteamAPI.cs (AlviTraSteamAPI.dll).
+ * Stand-in for the Steam client behind MelvoTor/src/SteamAPI.cs (AlviTraSteamAPI.dll).
  * It is not Steam: leaderboards and achievements live in this process's memory only.
  * Steam counts as running between InitSteamAPI and ShutDownSteamAPI. Every operation finishes
  * at once; a leaderboard is found or created by name (an empty name fails), UploadScore keeps
