@@ -64,11 +64,11 @@ namespace Shared.LiveParamsEditor
 
             float leftVal = curve.MinX;
             float rightVal = curve.MaxX;
-            float topVal = curve.MinY;
-            float bottomVal = curve.MaxY;
+            float bottomVal = curve.MinY;
+            float topVal = curve.MaxY;
 
             float ux = (pt.X - leftVal)/(rightVal - leftVal);
-            float uy = (pt.Y - topVal)/(bottomVal - topVal);
+            float uy = (pt.Y - bottomVal)/(topVal - bottomVal);
 
             int x = leftScreen + (int)(ux * (rightScreen - leftScreen));
             int y = bottomScreen + (int)(uy * (topScreen - bottomScreen));
@@ -95,15 +95,15 @@ namespace Shared.LiveParamsEditor
 
             float leftVal = curve.MinX;
             float rightVal = curve.MaxX;
-            float topVal = curve.MinY;
-            float bottomVal = curve.MaxY;
+            float bottomVal = curve.MinY;
+            float topVal = curve.MaxY;
 
             float ux = (float)(pt.X - leftScreen) / (float)(rightScreen - leftScreen);
             // Pixel y 140 with Top 20 and Bottom 180 gives (140-180)/(20-180) = 0.25.
             float uy = (float)(pt.Y - bottomScreen) / (float)(topScreen - bottomScreen);
 
             float x = leftVal + ux * (rightVal - leftVal);
-            float y = topVal + uy * (bottomVal - topVal);
+            float y = bottomVal + uy * (topVal - bottomVal);
 
             return new Microsoft.Xna.Framework.Vector2(x, y);
         }
@@ -234,8 +234,8 @@ namespace Shared.LiveParamsEditor
 
             float leftVal = curve.MinX;
             float rightVal = curve.MaxX;
-            float topVal = curve.MinY;
-            float bottomVal = curve.MaxY;
+            float bottomVal = curve.MinY;
+            float topVal = curve.MaxY;
 
             // The first column only records a point, and lines start from the second.
             Point? prevPt = new Point(-1,-1);
@@ -246,8 +246,8 @@ namespace Shared.LiveParamsEditor
                 float ux = (float)(x - leftScreen) / (float)(rightScreen - leftScreen);
                 float val = ux * (rightVal - leftVal) + leftVal;
                 float y = curve.GetValue(val);
-                ux = (y - topVal)/(bottomVal - topVal);
-                int screeny = (int)(ux * (topScreen - bottomScreen)) + bottomScreen;
+                float uy = (y - bottomVal)/(topVal - bottomVal);
+                int screeny = (int)(uy * (topScreen - bottomScreen)) + bottomScreen;
 
 
                 if (x > leftScreen)
@@ -274,14 +274,14 @@ namespace Shared.LiveParamsEditor
 
             float leftVal = curve.MinX;
             float rightVal = curve.MaxX;
-            float topVal = curve.MinY;
-            float bottomVal = curve.MaxY;
+            float bottomVal = curve.MinY;
+            float topVal = curve.MaxY;
 
             for (int i = 0; i < curve.NumPoints; i++)
             {
                 Microsoft.Xna.Framework.Vector2 pt = curve.GetPoint(i);
                 float uX = (pt.X - leftVal) / (rightVal - leftVal);
-                float uY = (pt.Y - topVal) / (bottomVal - topVal);
+                float uY = (pt.Y - bottomVal) / (topVal - bottomVal);
 
                 int screenX = leftScreen + (int)(uX * (rightScreen - leftScreen));
                 int screenY = bottomScreen + (int)(uY * (topScreen - bottomScreen));

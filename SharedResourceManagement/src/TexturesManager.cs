@@ -105,8 +105,8 @@ namespace Shared.ResourceManagement
 
             FileInfo[] fileInfos = dirInfo.GetFiles("*.xnb");
 
-            string TextureContentRoot = content.RootDirectory;
-            TextureContentRoot = Path.GetFullPath(TextureContentRoot);
+            string textureContentRoot = content.RootDirectory;
+            textureContentRoot = Path.GetFullPath(textureContentRoot);
             
 
             foreach (FileInfo fileInfo in fileInfos)
@@ -116,7 +116,7 @@ namespace Shared.ResourceManagement
                     // For root "C:\Game\Content" and file "C:\Game\Content\Sprites\hero.xnb" this
                     // gives "\Sprites\hero.xnb", then "Sprites\hero." and finally "Sprites\hero".
                     // Every file must lie under the content root.
-                    string name = fileInfo.FullName.Substring(TextureContentRoot.Length);
+                    string name = fileInfo.FullName.Substring(textureContentRoot.Length);
 
                     if (name[0] == Path.AltDirectorySeparatorChar || name[0] == Path.DirectorySeparatorChar)
                         name = name.Substring(1);

@@ -1424,14 +1424,14 @@ namespace SyrovioSetupInfo
                 return new StandardValuesCollection(new string[] { "" });
             }
 
-            List<string> paritcleSystems = new List<string>(ParticleSystemDescManager.Instance.NumParticleSystems+1);
-            paritcleSystems.Add("");
+            List<string> particleSystems = new List<string>(ParticleSystemDescManager.Instance.NumParticleSystems+1);
+            particleSystems.Add("");
             foreach (ParticleSystemDesc ps in ParticleSystemDescManager.Instance.ParticleSystems)
             {
-                paritcleSystems.Add(ps.Name);
+                particleSystems.Add(ps.Name);
             }
 
-            return new StandardValuesCollection(paritcleSystems);
+            return new StandardValuesCollection(particleSystems);
         }
 
         public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)

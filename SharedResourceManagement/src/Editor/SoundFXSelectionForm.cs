@@ -43,14 +43,14 @@ namespace Shared.ResourceManagement.Editor
 
 
 
-            IList<string> textureNames = SoundFXManager.Instance.SoundFXNames;
+            IList<string> soundNames = SoundFXManager.Instance.SoundFXNames;
 
             int selectedIndex = 0;
-            for (int i = 0; i < textureNames.Count; i++)
+            for (int i = 0; i < soundNames.Count; i++)
             {
-                listBoxSounds.Items.Add(textureNames[i]);
+                listBoxSounds.Items.Add(soundNames[i]);
 
-                if (textureNames[i] == Filename.Filename)
+                if (soundNames[i] == Filename.Filename)
                     selectedIndex = i + 1;
             }
 
