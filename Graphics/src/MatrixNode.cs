@@ -131,13 +131,11 @@ namespace Graphics {
             var f  = SpringK * (iniPos - pos);
             var fd = -Damping * vel;
             force += f + fd;
-            
-            var F  = force;
 
             // Constant-acceleration step with unit mass. The position uses the old velocity, so it
             // has to be updated before vel.
-            pos     += vel * deltaTime + 0.5f * F * (deltaTime * deltaTime);
-            vel     += F * deltaTime;
+            pos     += vel * deltaTime + 0.5f * force * (deltaTime * deltaTime);
+            vel     += force * deltaTime;
 
             // Pinning after integration keeps edge nodes on their rest line. Velocity is not
             // cleared, so it can keep growing along the locked axis.
@@ -148,15 +146,9 @@ namespace Graphics {
                 pos.Y = iniPos.Y;
             }
 
-            // clamp inside canvas
-            float left      = Canvas.Left;
-            float right     = Canvas.Right;
-            float top       = Canvas.Top;
-            float bottom    = Canvas.Bottom;
-
             // Final clamp keeps every node inside the canvas, whatever the forces are.
-            pos.X = MathHelper.Clamp(pos.X, left, right);
-            pos.Y = MathHelper.Clamp(pos.Y, top, bottom);
+            pos.X = MathHelper.Clamp(pos.X, Canvas.Left, Canvas.Right);
+            pos.Y = MathHelper.Clamp(pos.Y, Canvas.Top, Canvas.Bottom);
         }
         //--------------------------------
         public void DebugRender(Shared.Graphics.DrawHelper drawer) {
@@ -188,7 +180,7 @@ namespace Graphics {
                     // Fades from the right neighbour's colour to this node's colour. With numPts =
                     // 5, alpha runs 0, 0.25, 0.5, 0.75, 1. numPts must be at least 2, or this
                     // divides by zero.
-                    float alpha         = (float)i / (float)(numPts - 1);
+                    float alpha         = (float)i / (numPts - 1);
                     renderColors[i]     = new Color((1f - alpha) * cStart + alpha * cEnd);
                 }
             } else {
@@ -207,7 +199,7 @@ namespace Graphics {
                 Vector3 cStart  = color;
                 Vector3 cEnd    = down.color;
                 for (int i = 0; i < numPts; i++) {
-                    float alpha     = (float)i / (float)(numPts - 1);
+                    float alpha     = (float)i / (numPts - 1);
                     renderColors[offset + i] = new Color((1f - alpha) * cStart + alpha * cEnd);
                 }
                 // The extra last slot holds the down node itself, so the vertical strip reaches

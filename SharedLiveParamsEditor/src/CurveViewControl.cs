@@ -98,9 +98,9 @@ namespace Shared.LiveParamsEditor
             float bottomVal = curve.MinY;
             float topVal = curve.MaxY;
 
-            float ux = (float)(pt.X - leftScreen) / (float)(rightScreen - leftScreen);
+            float ux = (float)(pt.X - leftScreen) / (rightScreen - leftScreen);
             // Pixel y 140 with Top 20 and Bottom 180 gives (140-180)/(20-180) = 0.25.
-            float uy = (float)(pt.Y - bottomScreen) / (float)(topScreen - bottomScreen);
+            float uy = (float)(pt.Y - bottomScreen) / (topScreen - bottomScreen);
 
             float x = leftVal + ux * (rightVal - leftVal);
             float y = bottomVal + uy * (topVal - bottomVal);
@@ -238,12 +238,12 @@ namespace Shared.LiveParamsEditor
             float topVal = curve.MaxY;
 
             // The first column only records a point, and lines start from the second.
-            Point? prevPt = new Point(-1,-1);
+            Point prevPt = new Point(-1,-1);
             // GetValue is sampled once per pixel column. Values outside MinY..MaxY are drawn
             // outside the graph area, not clipped here.
             for (int x = leftScreen; x < rightScreen; x++)
             {
-                float ux = (float)(x - leftScreen) / (float)(rightScreen - leftScreen);
+                float ux = (float)(x - leftScreen) / (rightScreen - leftScreen);
                 float val = ux * (rightVal - leftVal) + leftVal;
                 float y = curve.GetValue(val);
                 float uy = (y - bottomVal)/(topVal - bottomVal);
@@ -252,7 +252,7 @@ namespace Shared.LiveParamsEditor
 
                 if (x > leftScreen)
                 {
-                    pe.Graphics.DrawLine(pen, prevPt.Value, new Point(x,screeny));
+                    pe.Graphics.DrawLine(pen, prevPt, new Point(x,screeny));
                 }
 
 

@@ -1772,8 +1772,8 @@ namespace SyrovioSetupInfo
             FinalWidth = 1.0f;
             LastBoneSpriteSize = new Vector2(16f, 16f);
 
-            Texture = (TextureFilename)"";
-            LastBoneTexture = (TextureFilename)"";
+            Texture = "";
+            LastBoneTexture = "";
         }
     }
 }

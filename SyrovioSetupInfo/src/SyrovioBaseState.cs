@@ -107,8 +107,8 @@ namespace SyrovioSetupInfo
             int gameWidth = Graphics.PresentationParameters.BackBufferWidth;
             int gameHeight = Graphics.PresentationParameters.BackBufferHeight;
 
-            float ratioFinalRT = (float)(finalRenderTarget.Width / (float)finalRenderTarget.Height);
-            float ratioGame = (float)(gameWidth / (float)gameHeight);
+            float ratioFinalRT = finalRenderTarget.Width / (float)finalRenderTarget.Height;
+            float ratioGame = gameWidth / (float)gameHeight;
 
             Rectangle finalImageRectangle;
             // Ratios within 0.01 count as equal, and the image is stretched to the full screen
@@ -120,7 +120,7 @@ namespace SyrovioSetupInfo
             else if (ratioFinalRT > ratioGame)
             {
                 // We have to resize our image so that its width matches the width of the screen
-                float scale = (float)gameWidth / (float)finalRenderTarget.Width;
+                float scale = (float)gameWidth / finalRenderTarget.Width;
                 // Casting to int truncates, so the bars can differ by a pixel.
                 int newHeight = (int)(scale * finalRenderTarget.Height);
                 int yCoord = (gameHeight - newHeight) / 2;
@@ -130,7 +130,7 @@ namespace SyrovioSetupInfo
             else
             {
                 // We have to resize our image so that its height matches the height of the screen
-                float scale = (float)gameHeight / (float)finalRenderTarget.Height;
+                float scale = (float)gameHeight / finalRenderTarget.Height;
                 int newWidth = (int)(scale * finalRenderTarget.Width);
                 int xCoord = (gameWidth - newWidth) / 2;
 
