@@ -407,15 +407,15 @@ namespace SyrovioSetupInfo
             SlowDownEnemies = false;
 
             BackgroundMonsterFollowPlayer = false;
-            // Radians: 0.3926991 is pi/8 (22.5 degrees) and 1.5707964 is pi/2 (90 degrees), so new
+            // Radians: 0.3926991 is pi/8 (22.5 degrees) and PiOver2 is 90 degrees, so new
             // targets turn between 22.5 and 90 degrees.
             BackgroundMonsterMinAngleOffset = 0.3926991f;
-            BackgroundMonsterMaxAngleOffset = 1.5707964f;
+            BackgroundMonsterMaxAngleOffset = MathHelper.PiOver2;
             BackgroundMonsterFreeWanderingPlayerDistance = 200.0f;
             BackgroundMonsterDistToTargetToRecalc = 10.0f;
             BackgroundMonsterNewTargetDistance = 100.0f;
             // At most pi/2 radians per second, so a full half turn takes at least 2 seconds.
-            BackgroundMonsterMaxAngularVelocity = 1.5707964f;
+            BackgroundMonsterMaxAngularVelocity = MathHelper.PiOver2;
 
             BackgroundFishBankNumFishes = 20;
             BackgroundFishDistBetweenFishes = 15;

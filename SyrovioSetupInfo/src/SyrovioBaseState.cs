@@ -94,7 +94,7 @@ namespace SyrovioSetupInfo
             PresentationParameters pp = Graphics.PresentationParameters;
             // Fixed 16:9 size that is independent of the back buffer; PresentFinalRenderTarget
             // letterboxes it to fit.
-            finalRenderTarget = new RenderTarget2D(Graphics, 1280, 720,
+            finalRenderTarget = new RenderTarget2D(Graphics, GameConstants.NativeGameWidth, GameConstants.NativeGameHeight,
                 false, pp.BackBufferFormat, DepthFormat.Depth24Stencil8);
         }
 

@@ -168,6 +168,8 @@ namespace Microsoft.Xna.Framework
 
     public static class MathHelper
     {
+        public const float PiOver2 = (float)(Math.PI / 2.0);
+
         public static float Clamp(float value, float min, float max)
         {
             return value < min ? min : (value > max ? max : value);
